@@ -31,7 +31,7 @@ namespace 驾照一考通.Services
         public IEnumerable<TestInfo> GetTestData(string strNo)
         {
             // The file is parsed again on every call; nothing is cached between calls.
-            XDocument xdoc = XDocument.Load("Data\\test1.xml");
+            XDocument xdoc = XDocument.Load("Data/test1.xml");
             // Deferred query: each enumeration of the result runs it again and builds new TestInfo
             // objects, so values set during one pass are not seen on the next. An element without
             // an id or random attribute throws here; a missing child element just gives a null
@@ -63,7 +63,7 @@ namespace 驾照一考通.Services
         /// <returns></returns>
         public List<TestInfo> GetTestData(string strNo,int num)
         {
-            XDocument xdoc = XDocument.Load("Data\\test1.xml");
+            XDocument xdoc = XDocument.Load("Data/test1.xml");
             IEnumerable<TestInfo> test = from c1 in xdoc.Descendants("textData")
                                          where c1.Attribute("random").Value == strNo
                                          select new TestInfo
@@ -97,7 +97,7 @@ namespace 驾照一考通.Services
         /// <returns></returns>
         public List<TestInfo> GetZHTestData(string strNo)
         {
-            XDocument xdoc = XDocument.Load("Data\\test1.xml");
+            XDocument xdoc = XDocument.Load("Data/test1.xml");
             // Only the first character of the num attribute is compared, so a strNo longer than
             // one character never matches. An empty num attribute makes Substring throw.
             IEnumerable<TestInfo> test = from c1 in xdoc.Descendants("textData")
