@@ -60,8 +60,7 @@ namespace Microsoft.Phone.Controls
             string path = parts[0].TrimStart('/');
             if (assembly.GetManifestResourceInfo(path) == null)
             {
-                if (NavigationFailed != null)
-                    NavigationFailed(this, new NavigationFailedEventArgs(source, new FileNotFoundException(path)));
+                if (NavigationFailed != null) NavigationFailed(this, new NavigationFailedEventArgs());
                 return false;
             }
             string className = (string)XamlLoader.Read(assembly, path).Root.Attribute(XamlLoader.X + "Class");
@@ -85,21 +84,21 @@ namespace Microsoft.Phone.Controls
             page.NavigationService = service;
             if (Content != null)
                 backStack.Push((PhoneApplicationPage)Content);
-            Arrive(page, source);
+            Arrive(page);
             return true;
         }
 
         public void GoBack()
         {
             PhoneApplicationPage page = backStack.Pop();
-            Arrive(page, null);
+            Arrive(page);
         }
 
-        private void Arrive(PhoneApplicationPage page, Uri source)
+        private void Arrive(PhoneApplicationPage page)
         {
             Content = page;
             Arrivals++;
-            if (Navigated != null) Navigated(this, new NavigationEventArgs(page, source));
+            if (Navigated != null) Navigated(this, new NavigationEventArgs());
             page.RaiseLoaded();
         }
     }
@@ -119,13 +118,14 @@ namespace Microsoft.Phone.Controls
         private readonly List<FrameworkElement> containers = new List<FrameworkElement>();
         private IEnumerable itemsSource;
         private int selectedIndex = -1;
+        private bool filling;
 
         public Pivot()
         {
             Items = new ObservableCollection<object>();
             ((ObservableCollection<object>)Items).CollectionChanged += delegate
             {
-                if (selectedIndex == -1 && Items.Count > 0) SelectedIndex = 0;
+                if (selectedIndex == -1 && Items.Count > 0 && !filling) SelectedIndex = 0;
             };
         }
 
@@ -144,6 +144,7 @@ namespace Microsoft.Phone.Controls
                 itemsSource = value;
                 selectedIndex = -1;
                 containers.Clear();
+                filling = true;
                 Items.Clear();
                 foreach (object item in value ?? new object[0])
                 {
@@ -152,6 +153,8 @@ namespace Microsoft.Phone.Controls
                     containers.Add(container);
                     Items.Add(item);
                 }
+                filling = false;
+                if (Items.Count > 0) SelectedIndex = 0;
             }
         }
 
@@ -162,11 +165,8 @@ namespace Microsoft.Phone.Controls
             {
                 if (value == selectedIndex)
                     return;
-                object old = SelectedItem;
                 selectedIndex = value;
-                if (SelectionChanged != null)
-                    SelectionChanged(this, new SelectionChangedEventArgs(
-                        old == null ? new object[0] : new[] { old }, new[] { SelectedItem }));
+                if (SelectionChanged != null) SelectionChanged(this, new SelectionChangedEventArgs());
             }
         }
 

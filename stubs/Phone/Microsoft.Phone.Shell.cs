@@ -52,9 +52,6 @@ namespace Microsoft.Phone.Shell
     {
         private readonly List<object> menuItems = new List<object>();
 
-        public bool IsVisible { get; set; }
-        public bool IsMenuEnabled { get; set; }
-
         public IList MenuItems
         {
             get { return menuItems; }

@@ -8,17 +8,7 @@ namespace System.Windows.Controls
 {
     public delegate void SelectionChangedEventHandler(object sender, SelectionChangedEventArgs e);
 
-    public class SelectionChangedEventArgs : RoutedEventArgs
-    {
-        public SelectionChangedEventArgs(IList<object> removedItems, IList<object> addedItems)
-        {
-            RemovedItems = removedItems;
-            AddedItems = addedItems;
-        }
-
-        public IList<object> RemovedItems { get; private set; }
-        public IList<object> AddedItems { get; private set; }
-    }
+    public class SelectionChangedEventArgs : RoutedEventArgs { }
 
     // Children added here get this panel as their parent.
     public class UIElementCollection : Collection<FrameworkElement>

@@ -14,11 +14,6 @@ namespace System.Windows.Navigation
             this.frame = frame;
         }
 
-        public bool CanGoBack
-        {
-            get { return frame.CanGoBack; }
-        }
-
         public bool Navigate(Uri source)
         {
             return frame.Navigate(source);
@@ -40,28 +35,7 @@ namespace System.Windows.Navigation
         public IDictionary<string, string> QueryString { get; private set; }
     }
 
-    public class NavigationEventArgs : EventArgs
-    {
-        internal NavigationEventArgs(object content, Uri uri)
-        {
-            Content = content;
-            Uri = uri;
-        }
+    public class NavigationEventArgs : EventArgs { }
 
-        public object Content { get; private set; }
-        public Uri Uri { get; private set; }
-    }
-
-    public class NavigationFailedEventArgs : EventArgs
-    {
-        internal NavigationFailedEventArgs(Uri uri, Exception exception)
-        {
-            Uri = uri;
-            Exception = exception;
-        }
-
-        public Uri Uri { get; private set; }
-        public Exception Exception { get; private set; }
-        public bool Handled { get; set; }
-    }
+    public class NavigationFailedEventArgs : EventArgs { }
 }

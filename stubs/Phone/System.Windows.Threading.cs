@@ -9,20 +9,16 @@ namespace System.Windows.Threading
         internal TimeSpan Due;
 
         public TimeSpan Interval { get; set; }
-        public bool IsEnabled { get; private set; }
-
         public event EventHandler Tick;
 
         public void Start()
         {
-            IsEnabled = true;
             Due = PhoneRuntime.Now + Interval;
             PhoneRuntime.Timers.Add(this);
         }
 
         public void Stop()
         {
-            IsEnabled = false;
             PhoneRuntime.Timers.Remove(this);
         }
 
