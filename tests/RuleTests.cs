@@ -123,7 +123,7 @@ namespace 驾照一考通.Tests
             phone.Do("back");
             Assert.Null(phone.Shown("txtblockMessage"));
             Assert.Equal("TestPage", phone.Page);
-            phone.Do("back", "tap txtBlockExitOk");
+            phone.Do("back", "tap txtBlockExitOk", "wait 2700");
             Assert.Equal("MainPage", phone.Page);
         }
     }

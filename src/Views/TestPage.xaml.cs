@@ -263,6 +263,7 @@ namespace 驾照一考通.Views
             // any other text, such as the "提交" set by btnSubmit_Click, submits the exam.
             if (txtBlockExitOk.Text == "确定")
             {
+                timer.Stop();
                 canvesExit.Visibility = Visibility.Collapsed;
                 NavigationService.Navigate(new Uri("/MainPage.xaml", UriKind.Relative));
             }

@@ -75,10 +75,11 @@ namespace PhoneHost
             string[] words = line.Trim().Split(new[] { ' ' }, 2, StringSplitOptions.RemoveEmptyEntries);
             string command = words.Length > 0 ? words[0] : "";
             string argument = words.Length > 1 ? words[1].Trim() : "";
+            int seconds;
             if (command == "tap") Tap(argument);
             else if (command == "swipe") Swipe(argument == "back");
             else if (command == "back") Back();
-            else if (command == "wait") Wait(int.Parse(argument));
+            else if (command == "wait" && int.TryParse(argument, out seconds)) Wait(seconds);
             else output.WriteLine("commands: tap NAME, swipe, swipe back, back, wait SECONDS");
             Show();
         }
