@@ -167,7 +167,7 @@ namespace PhoneHost
         }
 
         // Prints the screen, or "app closed" once the app has ended.
-        public void Show()
+        private void Show()
         {
             if (!Closed)
             {
@@ -189,7 +189,7 @@ namespace PhoneHost
             Guard(() => PhoneApplicationService.Current.RaiseClosing(), true);
         }
 
-        public object OnScreen(string name)
+        private object OnScreen(string name)
         {
             if (Page == null)
                 return null;
