@@ -64,15 +64,7 @@ namespace Microsoft.Phone.Controls
                 return false;
             }
             string className = (string)XamlLoader.Read(assembly, path).Root.Attribute(XamlLoader.X + "Class");
-            PhoneApplicationPage page;
-            try
-            {
-                page = (PhoneApplicationPage)Activator.CreateInstance(assembly.GetType(className));
-            }
-            catch (TargetInvocationException e)
-            {
-                throw e.InnerException;
-            }
+            PhoneApplicationPage page = (PhoneApplicationPage)XamlLoader.New(assembly.GetType(className));
             Dictionary<string, string> query = new Dictionary<string, string>();
             if (parts.Length > 1)
                 foreach (string pair in parts[1].Split('&'))

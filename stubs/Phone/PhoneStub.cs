@@ -87,19 +87,18 @@ namespace PhoneStub
             Type type = Resolve(element.Name);
             if (type == null)
                 return null;
-            object obj;
-            try
-            {
-                obj = Activator.CreateInstance(type);
-            }
-            catch (TargetInvocationException e)
-            {
-                throw e.InnerException;
-            }
+            object obj = New(type);
             if (item != null && obj is FrameworkElement)
                 ((FrameworkElement)obj).DataContext = item;
             Apply(obj, element, root, item);
             return obj;
+        }
+
+        // Makes an object as the phone does: an exception out of its constructor is not wrapped.
+        public static object New(Type type)
+        {
+            return Activator.CreateInstance(type, BindingFlags.Public | BindingFlags.Instance | BindingFlags.DoNotWrapExceptions,
+                null, null, null);
         }
 
         private static Type Resolve(XName name)

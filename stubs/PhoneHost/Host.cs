@@ -52,14 +52,7 @@ namespace PhoneHost
             Type appType = assembly.GetTypes().First(t => t.IsSubclassOf(typeof(Application)));
             Guard(() =>
             {
-                try
-                {
-                    App = (Application)Activator.CreateInstance(appType);
-                }
-                catch (TargetInvocationException e)
-                {
-                    throw e.InnerException;
-                }
+                App = (Application)XamlLoader.New(appType);
                 PhoneApplicationService.Current.RaiseLaunching();
                 XDocument manifest;
                 using (Stream stream = assembly.GetManifestResourceStream("Properties/WMAppManifest.xml"))
