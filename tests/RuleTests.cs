@@ -113,6 +113,7 @@ namespace 驾照一考通.Tests
             Assert.Equal("恭喜您，全部答对！", phone.Shown("textBlockShowMess"));
             Assert.Equal("100", phone.Shown("textBlockResult"));
             Assert.Equal("0", phone.Shown("textErroResult"));
+            Assert.Null(phone.Shown("btnShowError"));
         }
 
         [Fact]

@@ -25,7 +25,7 @@ namespace 驾照一考通.Views
             if (rightAnswerSum == 100)
             {
                 canveSaveError.Visibility = Visibility.Visible;
-                canveShowErro.Visibility = Visibility.Visible;
+                canveShowErro.Visibility = Visibility.Collapsed;
                 textBlockShowMess.Text = "恭喜您，全部答对！";
                 textBlockResult.Text = "100";
                 textErroResult.Text = "0";
