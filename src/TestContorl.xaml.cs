@@ -159,37 +159,37 @@ namespace 驾照一考通
 
         #endregion
         //题目图片
-        private readonly DependencyProperty ImgUriProperty = DependencyProperty.Register(
+        private static readonly DependencyProperty ImgUriProperty = DependencyProperty.Register(
            "ImgUri", typeof(string), typeof(TestContorl), new PropertyMetadata(string.Empty, ImgUriPropertyChangedCallBack));
 
         /// <summary>
         /// 问题控件,题目方法
         /// </summary>
-        private readonly DependencyProperty TopicProperty = DependencyProperty.Register(
+        private static readonly DependencyProperty TopicProperty = DependencyProperty.Register(
             "TopicText", typeof(string), typeof(TestContorl), new PropertyMetadata(string.Empty, TopicPropertyCallback));
         //选项A
-        private readonly DependencyProperty TxtAProperty = DependencyProperty.Register(
+        private static readonly DependencyProperty TxtAProperty = DependencyProperty.Register(
            "AText", typeof(string), typeof(TestContorl), new PropertyMetadata(string.Empty, ATextPropertyCallback));
         //选项B
-        private readonly DependencyProperty TxtBProperty = DependencyProperty.Register(
+        private static readonly DependencyProperty TxtBProperty = DependencyProperty.Register(
             "BText", typeof(string), typeof(TestContorl), new PropertyMetadata(string.Empty, BTextPropertyCallback));
         //选项C
-        private readonly DependencyProperty TxtCProperty = DependencyProperty.Register(
+        private static readonly DependencyProperty TxtCProperty = DependencyProperty.Register(
             "CText", typeof(string), typeof(TestContorl), new PropertyMetadata(string.Empty, CTextPropertyCallback));
         //选项D
-        private readonly DependencyProperty TxtDProperty = DependencyProperty.Register(
+        private static readonly DependencyProperty TxtDProperty = DependencyProperty.Register(
             "DText", typeof(string), typeof(TestContorl), new PropertyMetadata(string.Empty, DTextPropertyCallback));
         //正确答案
-        private readonly DependencyProperty RightAnswerProperty = DependencyProperty.Register(
+        private static readonly DependencyProperty RightAnswerProperty = DependencyProperty.Register(
             "RightAnswer", typeof(string), typeof(TestContorl), new PropertyMetadata(string.Empty, RightAnswerPropertyCallback));
         //题目ID
-        private readonly DependencyProperty TestIDProperty = DependencyProperty.Register(
+        private static readonly DependencyProperty TestIDProperty = DependencyProperty.Register(
             "TestID", typeof(string), typeof(TestContorl), new PropertyMetadata(string.Empty, TestIDPropertyCallback));
 
         /// <summary>
         /// There is no change callback. The value is only stored for readers of the control.
         /// </summary>
-        private readonly DependencyProperty ScoresProperty = DependencyProperty.Register(
+        private static readonly DependencyProperty ScoresProperty = DependencyProperty.Register(
             "Scores", typeof(int), typeof(TestContorl), new PropertyMetadata(0));
 
         
@@ -197,14 +197,14 @@ namespace 驾照一考通
         /// This is written only by the Checked handlers. Its default is empty until an option is
         /// picked.
         /// </summary>
-        private readonly DependencyProperty ErrorIdProperty = DependencyProperty.Register(
+        private static readonly DependencyProperty ErrorIdProperty = DependencyProperty.Register(
             "ErrorId", typeof(string), typeof(TestContorl), new PropertyMetadata(""));
 
         //回顾测试答案赋值
-        private readonly DependencyProperty UserAnswerPreProperty = DependencyProperty.Register(
+        private static readonly DependencyProperty UserAnswerPreProperty = DependencyProperty.Register(
             "UserAnswerPre", typeof(string), typeof(TestContorl), new PropertyMetadata(string.Empty, UserAnswerPrePropertyCallBack));
         //用户本次选项
-        private readonly DependencyProperty UserAnswerProprty = DependencyProperty.Register(
+        private static readonly DependencyProperty UserAnswerProprty = DependencyProperty.Register(
             "UserAnswer", typeof(string), typeof(TestContorl), new PropertyMetadata(""));
         //题目和选项，属性赋值方法
         #region 属性赋值方法
@@ -276,6 +276,8 @@ namespace 驾照一考通
                 o.rbtnC.Visibility = Visibility.Collapsed;
                 return;
             }
+            o.txtC.Visibility = Visibility.Visible;
+            o.rbtnC.Visibility = Visibility.Visible;
             o.setC(strC);
 
         }
@@ -293,6 +295,8 @@ namespace 驾照一考通
                 o.rbtnD.Visibility = Visibility.Collapsed;
                 return;
             }
+            o.txtD.Visibility = Visibility.Visible;
+            o.rbtnD.Visibility = Visibility.Visible;
             o.setD(strD);
 
         }

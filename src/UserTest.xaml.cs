@@ -17,36 +17,36 @@ namespace 驾照一考通
         /// </summary>
         private
 
-        readonly DependencyProperty ImgUriProperty =
+        static readonly DependencyProperty ImgUriProperty =
                     DependencyProperty.Register("ImgUri", typeof(string), typeof(UserTest), new PropertyMetadata(string.Empty,
                         new PropertyChangedCallback(ImgUriPropertyChangedCallBack)));
 
-        private readonly DependencyProperty TopicProperty = DependencyProperty.Register("TopicText", typeof(string),
+        private static readonly DependencyProperty TopicProperty = DependencyProperty.Register("TopicText", typeof(string),
                                                                                      typeof(UserTest),
                                                                                      new PropertyMetadata(string.Empty,
                                                                                                           new PropertyChangedCallback(
                                                                                                               TopicPropertyCallback)));
-        private readonly DependencyProperty TxtAProperty = DependencyProperty.Register("AText", typeof(string),
+        private static readonly DependencyProperty TxtAProperty = DependencyProperty.Register("AText", typeof(string),
                                                                                      typeof(UserTest),
                                                                                      new PropertyMetadata(string.Empty,
                                                                                                           new PropertyChangedCallback(
                                                                                                               ATextPropertyCallback)));
-        private readonly DependencyProperty TxtBProperty = DependencyProperty.Register("BText", typeof(string),
+        private static readonly DependencyProperty TxtBProperty = DependencyProperty.Register("BText", typeof(string),
                                                                                      typeof(UserTest),
                                                                                      new PropertyMetadata(string.Empty,
                                                                                                           new PropertyChangedCallback(
                                                                                                               BTextPropertyCallback)));
-        private readonly DependencyProperty TxtCProperty = DependencyProperty.Register("CText", typeof(string),
+        private static readonly DependencyProperty TxtCProperty = DependencyProperty.Register("CText", typeof(string),
                                                                                      typeof(UserTest),
                                                                                      new PropertyMetadata(string.Empty,
                                                                                                           new PropertyChangedCallback(
                                                                                                               CTextPropertyCallback)));
-        private readonly DependencyProperty TxtDProperty = DependencyProperty.Register("DText", typeof(string),
+        private static readonly DependencyProperty TxtDProperty = DependencyProperty.Register("DText", typeof(string),
                                                                                      typeof(UserTest),
                                                                                      new PropertyMetadata(string.Empty,
                                                                                                           new PropertyChangedCallback(
                                                                                                               DTextPropertyCallback)));
-        private readonly DependencyProperty RightAnswerProperty = DependencyProperty.Register("RightAnswer", typeof(string),
+        private static readonly DependencyProperty RightAnswerProperty = DependencyProperty.Register("RightAnswer", typeof(string),
                                                                                      typeof(UserTest),
                                                                                      new PropertyMetadata(string.Empty,
                                                                                                           new PropertyChangedCallback(
@@ -123,7 +123,11 @@ namespace 驾照一考通
                 userTest.rbtnC.Visibility = Visibility.Collapsed;
             }
             else
+            {
+                userTest.txtC.Visibility = Visibility.Visible;
+                userTest.rbtnC.Visibility = Visibility.Visible;
                 userTest.setC(text);
+            }
       
         }
 
@@ -139,7 +143,11 @@ namespace 驾照一考通
                 userTest.rbtnD.Visibility = Visibility.Collapsed;
             }
             else
+            {
+                userTest.txtD.Visibility = Visibility.Visible;
+                userTest.rbtnD.Visibility = Visibility.Visible;
                 userTest.setD(text);
+            }
 
         }
 

@@ -1,5 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Windows;
+using System.Windows.Controls;
 using System.Xml.Linq;
 using Xunit;
 using 驾照一考通.Models;
@@ -71,6 +73,18 @@ namespace 驾照一考通.Tests
             while (phone.Current.TxtC == null) phone.Do("swipe");
             Assert.Equal("( )", phone.Shown("rbtnC"));
             Assert.Equal(phone.Current.TxtD, phone.Shown("txtD"));
+            // An empty text from the start hides the row; text again after an empty one shows it.
+            UserTest practice = new UserTest { DText = "", CText = "x" };
+            practice.CText = "";
+            practice.CText = "y";
+            TestContorl exam = new TestContorl { DText = "", CText = "x" };
+            exam.CText = "";
+            exam.CText = "y";
+            foreach (UserControl control in new UserControl[] { practice, exam })
+            {
+                Assert.Equal(Visibility.Collapsed, ((FrameworkElement)control.FindName("rbtnD")).Visibility);
+                Assert.Equal(Visibility.Visible, ((FrameworkElement)control.FindName("rbtnC")).Visibility);
+            }
         }
     }
 

@@ -48,6 +48,7 @@ namespace 驾照一考通.Views
             }
             else
             {
+                e.Cancel = true;
                 this.NavigationService.Navigate(new Uri("/MainPage.xaml", UriKind.Relative));
             }
             base.OnBackKeyPress(e);

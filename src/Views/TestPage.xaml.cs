@@ -47,6 +47,9 @@ namespace 驾照一考通.Views
         private void PhoneApplicationPage_Loaded(object sender, RoutedEventArgs e)
         {
             App.ErrorTests = new List<TestInfo>();
+            list = new List<TestInfo>();
+            RightList = new List<TestInfo>();
+            DicUserAnser = new Dictionary<string, string>();
            
             LoadData ld = new LoadData();
             Random random1 = new Random();
@@ -96,6 +99,7 @@ namespace 驾照一考通.Views
             second = 59;
             overTime = minutes + "分" + second + "秒";
             timer.Interval = TimeSpan.FromSeconds(1);
+            timer.Tick -= new EventHandler(timer_Tick);
             timer.Tick += new EventHandler(timer_Tick);
             timer.Start();
 
@@ -114,7 +118,7 @@ namespace 驾照一考通.Views
             second--;
             if (minutes > 0)
             {
-                if (second == 0)
+                if (second < 0)
                 {
                     minutes--;
                     second = 59;

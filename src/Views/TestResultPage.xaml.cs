@@ -24,7 +24,7 @@ namespace 驾照一考通.Views
             int rightAnswerSum = 100 - App.ErrorTests.Count;
             if (rightAnswerSum == 100)
             {
-                canveSaveError.Visibility = Visibility.Visible;
+                canveSaveError.Visibility = Visibility.Collapsed;
                 canveShowErro.Visibility = Visibility.Collapsed;
                 textBlockShowMess.Text = "恭喜您，全部答对！";
                 textBlockResult.Text = "100";
@@ -52,6 +52,7 @@ namespace 驾照一考通.Views
         protected override void OnBackKeyPress(System.ComponentModel.CancelEventArgs e)
         {
             // Back leads to the main page rather than returning to the finished test.
+            e.Cancel = true;
             this.NavigationService.Navigate(new Uri("/MainPage.xaml", UriKind.Relative));
             base.OnBackKeyPress(e);
         }

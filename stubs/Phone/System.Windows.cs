@@ -49,8 +49,7 @@ namespace System.Windows
         public string Name { get; private set; }
         internal PropertyMetadata Metadata { get; private set; }
 
-        // The app registers its properties in instance fields, so the same name comes again for
-        // every control made; each call gives a property of its own.
+        // Each call gives a property of its own, also for a name registered before.
         public static DependencyProperty Register(string name, Type propertyType, Type ownerType, PropertyMetadata typeMetadata)
         {
             return new DependencyProperty { Name = name, Metadata = typeMetadata ?? new PropertyMetadata(null) };
