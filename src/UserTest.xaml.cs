@@ -285,7 +285,7 @@ namespace 驾照一考通
             if (this.UserAnswer == this.RightAnswer)
                 this.txtRightAnswer.Content = "恭喜！答对了亲^_^";
             else
-                this.txtRightAnswer.Content = "亲，答错了！正确答案是：" + this.RightAnswer; ;
+                this.txtRightAnswer.Content = "亲，答错了！正确答案是：" + this.RightAnswer;
         }
 
         private void rbtnC_Checked(object sender, System.Windows.RoutedEventArgs e)

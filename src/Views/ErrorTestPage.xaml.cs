@@ -28,7 +28,7 @@ namespace 驾照一考通.Views
             PivotTest.ItemsSource = App.ErrorTests;
             // App.ErrorTests must hold at least one item before this page opens, since [0] throws
             // otherwise.
-            PivotTest.Title = PivotTest.Title = "错误题目" + "\t\t本次答错：" + App.ErrorTests.Count + "题号：" + App.ErrorTests[0].TextID; ;
+            PivotTest.Title = "错误题目" + "\t\t本次答错：" + App.ErrorTests.Count + "题号：" + App.ErrorTests[0].TextID;
         }
     }
 }

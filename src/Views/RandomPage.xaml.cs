@@ -61,7 +61,7 @@ namespace 驾照一考通.Views
             }
 
             PivotTest.ItemsSource = list;
-            PivotTest.Title = PivotTest.Title = "随机练习" + "\t\t" + 1 + "/" + list.Count;
+            PivotTest.Title = "随机练习" + "\t\t" + 1 + "/" + list.Count;
         }
 
         private void PivotTest_SelectionChanged(object sender, SelectionChangedEventArgs e)

@@ -122,7 +122,7 @@ namespace 驾照一考通.Views
                 {
                     minutes--;
                     second = 59;
-                    overTime = minutes + "分" + second + "秒"; PivotTest.Title = PivotTest.Title = "模拟考试\t\t" + 1 + "/" + list.Count + "\t\t\t剩余时间：" + overTime;
+                    overTime = minutes + "分" + second + "秒"; PivotTest.Title = "模拟考试\t\t" + 1 + "/" + list.Count + "\t\t\t剩余时间：" + overTime;
                 }
                 overTime = minutes + "分" + second + "秒"; PivotTest.Title = "模拟考试\t\t" + testId + "/" + list.Count + "\t\t\t剩余时间：" + overTime;
 
