@@ -64,11 +64,11 @@ namespace 驾照一考通
         {
             get
             {
-                return (string)GetValue(UserAnswerProprty);
+                return (string)GetValue(UserAnswerProperty);
             }
             set
             {
-                SetValue(UserAnswerProprty, value);
+                SetValue(UserAnswerProperty, value);
             }
         }
         public string RightAnswer
@@ -204,7 +204,7 @@ namespace 驾照一考通
         private static readonly DependencyProperty UserAnswerPreProperty = DependencyProperty.Register(
             "UserAnswerPre", typeof(string), typeof(TestContorl), new PropertyMetadata(string.Empty, UserAnswerPrePropertyCallBack));
         //用户本次选项
-        private static readonly DependencyProperty UserAnswerProprty = DependencyProperty.Register(
+        private static readonly DependencyProperty UserAnswerProperty = DependencyProperty.Register(
             "UserAnswer", typeof(string), typeof(TestContorl), new PropertyMetadata(""));
         //题目和选项，属性赋值方法
         #region 属性赋值方法
@@ -225,9 +225,9 @@ namespace 驾照一考通
 
         //题目
         private static void TopicPropertyCallback(DependencyObject sender,
-            DependencyPropertyChangedEventArgs agrs)
+            DependencyPropertyChangedEventArgs args)
         {
-            string strTopic = (string)agrs.NewValue;
+            string strTopic = (string)args.NewValue;
             if (string.IsNullOrEmpty(strTopic))
             {
                 return;
@@ -238,9 +238,9 @@ namespace 驾照一考通
 
         //选项A
         private static void ATextPropertyCallback(DependencyObject sender,
-            DependencyPropertyChangedEventArgs agrs)
+            DependencyPropertyChangedEventArgs args)
         {
-            string strA = (string)agrs.NewValue;
+            string strA = (string)args.NewValue;
             if (string.IsNullOrEmpty(strA))
             {
                 return;
@@ -251,9 +251,9 @@ namespace 驾照一考通
         }
         //选项B
         private static void BTextPropertyCallback(DependencyObject sender,
-            DependencyPropertyChangedEventArgs agrs)
+            DependencyPropertyChangedEventArgs args)
         {
-            string strB = (string)agrs.NewValue;
+            string strB = (string)args.NewValue;
             if (string.IsNullOrEmpty(strB))
             {
                 return;
@@ -264,12 +264,12 @@ namespace 驾照一考通
         }
         //选项C，如果为空则隐藏
         private static void CTextPropertyCallback(DependencyObject sender,
-            DependencyPropertyChangedEventArgs agrs)
+            DependencyPropertyChangedEventArgs args)
         {
             // An empty C option collapses both its text and its radio button, so a question with
             // only A and B shows two choices.
             TestContorl o = sender as TestContorl;
-            string strC = (string)agrs.NewValue;
+            string strC = (string)args.NewValue;
             if (string.IsNullOrEmpty(strC))
             {
                 o.txtC.Visibility = Visibility.Collapsed;
@@ -283,12 +283,12 @@ namespace 驾照一考通
         }
         //选项D，如果为空则隐藏
         private static void DTextPropertyCallback(DependencyObject sender,
-            DependencyPropertyChangedEventArgs agrs)
+            DependencyPropertyChangedEventArgs args)
         {
             // An empty D option is collapsed the same way, for questions with three options or
             // fewer.
             TestContorl o = sender as TestContorl;
-            string strD = (string)agrs.NewValue;
+            string strD = (string)args.NewValue;
             if (string.IsNullOrEmpty(strD))
             {
                 o.txtD.Visibility = Visibility.Collapsed;
@@ -302,9 +302,9 @@ namespace 驾照一考通
         }
         //正确答案★
         private static void RightAnswerPropertyCallback(DependencyObject sender,
-            DependencyPropertyChangedEventArgs agrs)
+            DependencyPropertyChangedEventArgs args)
         {
-            string strRight = (string)agrs.NewValue;
+            string strRight = (string)args.NewValue;
             if (string.IsNullOrEmpty(strRight))
             {
                 return;
@@ -315,9 +315,9 @@ namespace 驾照一考通
 
         //包含题目ID
         private static void TestIDPropertyCallback(DependencyObject sender,
-            DependencyPropertyChangedEventArgs agrs)
+            DependencyPropertyChangedEventArgs args)
         {
-            string strID = (string)agrs.NewValue;
+            string strID = (string)args.NewValue;
             if (string.IsNullOrEmpty(strID))
             {
                 return;

@@ -72,9 +72,9 @@ namespace 驾照一考通
         }
 
         /*题干*/
-        private static void TopicPropertyCallback(DependencyObject sender, DependencyPropertyChangedEventArgs agrs)
+        private static void TopicPropertyCallback(DependencyObject sender, DependencyPropertyChangedEventArgs args)
         {
-            string strTopic = (string)agrs.NewValue;
+            string strTopic = (string)args.NewValue;
 
             // An empty topic leaves the old text unchanged rather than clearing it.
             if (String.IsNullOrEmpty(strTopic))
@@ -85,9 +85,9 @@ namespace 驾照一考通
             userTest.setTopic(strTopic);
         }
         /*答案A*/
-        private static void ATextPropertyCallback(DependencyObject sender, DependencyPropertyChangedEventArgs agrs)
+        private static void ATextPropertyCallback(DependencyObject sender, DependencyPropertyChangedEventArgs args)
         {
-            string strTopic = (string)agrs.NewValue;
+            string strTopic = (string)args.NewValue;
 
             if (String.IsNullOrEmpty(strTopic))
             {
@@ -97,9 +97,9 @@ namespace 驾照一考通
             userTest.setA(strTopic);
         }
         /*答案B*/
-        private static void BTextPropertyCallback(DependencyObject sender, DependencyPropertyChangedEventArgs agrs)
+        private static void BTextPropertyCallback(DependencyObject sender, DependencyPropertyChangedEventArgs args)
         {
-            string strTopic = (string)agrs.NewValue;
+            string strTopic = (string)args.NewValue;
 
             if (String.IsNullOrEmpty(strTopic))
             {
@@ -109,14 +109,14 @@ namespace 驾照一考通
             userTest.setB(strTopic);
         }
         /*答案C*/
-        private static void CTextPropertyCallback(DependencyObject sender, DependencyPropertyChangedEventArgs agrs)
+        private static void CTextPropertyCallback(DependencyObject sender, DependencyPropertyChangedEventArgs args)
         {
             //答案控件隐藏
             
             UserTest userTest = sender as UserTest;
             // C and D are optional. Empty text collapses both the label and its radio button, so
             // two- or three-choice questions show fewer rows.
-            string text = (string)agrs.NewValue;
+            string text = (string)args.NewValue;
             if (String.IsNullOrEmpty(text))
             {
                 userTest.txtC.Visibility = Visibility.Collapsed;
@@ -132,11 +132,11 @@ namespace 驾照一考通
         }
 
         /*答案D*/
-        private static void DTextPropertyCallback(DependencyObject sender, DependencyPropertyChangedEventArgs agrs)
+        private static void DTextPropertyCallback(DependencyObject sender, DependencyPropertyChangedEventArgs args)
         {
             //答案控件隐藏
             UserTest userTest = sender as UserTest;
-            string text = (string)agrs.NewValue;
+            string text = (string)args.NewValue;
             if (String.IsNullOrEmpty(text))
             {
                 userTest.txtD.Visibility = Visibility.Collapsed;
@@ -152,11 +152,11 @@ namespace 驾照一考通
         }
 
         /*正确答案*/
-        private static void RightAnswerPropertyCallback(DependencyObject sender, DependencyPropertyChangedEventArgs agrs)
+        private static void RightAnswerPropertyCallback(DependencyObject sender, DependencyPropertyChangedEventArgs args)
         {
             // The Checked handlers compare this with the letters "A" to "D", so it must be one
             // uppercase letter.
-            string text = (string)agrs.NewValue;
+            string text = (string)args.NewValue;
             if (String.IsNullOrEmpty(text))
             {
                 return;

@@ -17,7 +17,7 @@ namespace 驾照一考通.Views
         /// Holds the chapter's question count as text; it is set once on load and reused in every
         /// title update.
         /// </summary>
-        private string Totle = "";
+        private string Total = "";
         private string ID = "";
         public SubsequencePage()
         {
@@ -33,12 +33,12 @@ namespace 驾照一考通.Views
             string key = NavigationContext.QueryString["no"];
             LoadData loadData = new LoadData();
             List<TestInfo> list = loadData.GetZHTestData(key);
-            Totle = list.Count.ToString();
+            Total = list.Count.ToString();
             PivotTest.ItemsSource = list;
             // The chapter must return at least one question, since list[0] throws on an empty
             // list.
             ID = list[0].ZHNO;
-            PivotTest.Title = "顺序练习" +  "\t\t\t本章共计:" + Totle+ "题" + "\t\t当前题号："+ID; 
+            PivotTest.Title = "顺序练习" +  "\t\t\t本章共计:" + Total+ "题" + "\t\t当前题号："+ID; 
 
                 
         }
@@ -47,7 +47,7 @@ namespace 驾照一考通.Views
         {
             // The title shows the current item's ZHNO, not its position within the pivot.
             ID = ((TestInfo)PivotTest.SelectedItem).ZHNO;
-            PivotTest.Title = "顺序练习" +  "\t\t\t本章共计:" + Totle + "题" + "\t\t当前题号：" + ID; 
+            PivotTest.Title = "顺序练习" +  "\t\t\t本章共计:" + Total + "题" + "\t\t当前题号：" + ID; 
         }
 
         private void cavesBack_Tap(object sender, System.Windows.Input.GestureEventArgs e)

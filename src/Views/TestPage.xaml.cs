@@ -31,7 +31,7 @@ namespace 驾照一考通.Views
         DispatcherTimer timer = new DispatcherTimer();
 
         //存储用户选择的答案
-        Dictionary<string, string> DicUserAnser = new Dictionary<string, string>();
+        Dictionary<string, string> DicUserAnswer = new Dictionary<string, string>();
 
         // 构造函数
         public TestPage()
@@ -49,7 +49,7 @@ namespace 驾照一考通.Views
             App.ErrorTests = new List<TestInfo>();
             list = new List<TestInfo>();
             RightList = new List<TestInfo>();
-            DicUserAnser = new Dictionary<string, string>();
+            DicUserAnswer = new Dictionary<string, string>();
            
             LoadData ld = new LoadData();
             Random random1 = new Random();
@@ -62,7 +62,7 @@ namespace 驾照一考通.Views
             {
                 if (item.RandomID == iRandom1.ToString())
                 {
-                    // TextID numbers the questions 1..n in display order. It is the DicUserAnser
+                    // TextID numbers the questions 1..n in display order. It is the DicUserAnswer
                     // key and the position shown in the title.
                     item.TextID = itext.ToString();
                     list.Add(item);
@@ -193,9 +193,9 @@ namespace 驾照一考通.Views
             TestInfo test = (TestInfo)PivotTest.SelectedItem; //获取到当前用户选择的题目
             testId = test.TextID;
             overTime = minutes + "分" + second + "秒"; PivotTest.Title = "模拟考试\t\t" + testId + "/" + list.Count + "\t\t\t剩余时间：" + overTime;
-            if (DicUserAnser.ContainsKey(test.TextID)) //如果已经答过，切换之后 回填之前选择的答案
+            if (DicUserAnswer.ContainsKey(test.TextID)) //如果已经答过，切换之后 回填之前选择的答案
             {
-                test.UserAnswerPre = DicUserAnser[test.TextID];
+                test.UserAnswerPre = DicUserAnswer[test.TextID];
             }
         }
 
@@ -220,9 +220,9 @@ namespace 驾照一考通.Views
             }
             // Only the first non-empty answer per question is stored, and answers are captured on
             // swipe rather than on selection.
-            if (test != null && !string.IsNullOrEmpty(test.UserAnswer) && !DicUserAnser.ContainsKey(test.TextID))
+            if (test != null && !string.IsNullOrEmpty(test.UserAnswer) && !DicUserAnswer.ContainsKey(test.TextID))
             {
-                DicUserAnser[test.TextID] = test.UserAnswer;
+                DicUserAnswer[test.TextID] = test.UserAnswer;
             }
             if (test.ErrorID == "") return;
             foreach (var item in RightList)
