@@ -496,7 +496,7 @@ namespace 驾照一考通
             // The leading newline places the answer on its own line.
             txtRightAnswer.Text = "\n" + strAnswer;
         }
-        private void setTestID(string strAnswer)
+        private void setTestID(string strID)
         {
             // This reads the TestID property rather than the argument. The property already holds
             // the new value when the change callback runs.

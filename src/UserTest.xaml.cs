@@ -87,26 +87,26 @@ namespace 驾照一考通
         /*答案A*/
         private static void ATextPropertyCallback(DependencyObject sender, DependencyPropertyChangedEventArgs args)
         {
-            string strTopic = (string)args.NewValue;
+            string strA = (string)args.NewValue;
 
-            if (String.IsNullOrEmpty(strTopic))
+            if (String.IsNullOrEmpty(strA))
             {
                 return;
             }
             UserTest userTest = sender as UserTest;
-            userTest.setA(strTopic);
+            userTest.setA(strA);
         }
         /*答案B*/
         private static void BTextPropertyCallback(DependencyObject sender, DependencyPropertyChangedEventArgs args)
         {
-            string strTopic = (string)args.NewValue;
+            string strB = (string)args.NewValue;
 
-            if (String.IsNullOrEmpty(strTopic))
+            if (String.IsNullOrEmpty(strB))
             {
                 return;
             }
             UserTest userTest = sender as UserTest;
-            userTest.setB(strTopic);
+            userTest.setB(strB);
         }
         /*答案C*/
         private static void CTextPropertyCallback(DependencyObject sender, DependencyPropertyChangedEventArgs args)

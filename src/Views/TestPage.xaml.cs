@@ -52,15 +52,15 @@ namespace 驾照一考通.Views
             DicUserAnswer = new Dictionary<string, string>();
            
             LoadData ld = new LoadData();
-            Random random1 = new Random();
+            Random random = new Random();
             // Next's upper bound is exclusive, so the first group is "1" to "7" and the top-up
             // group below is "8" or "9".
-            int iRandom1 = random1.Next(1, 8); //随机出一部分
+            int iRandom = random.Next(1, 8); //随机出一部分
             int itext = 1;
-            IEnumerable<TestInfo> testInfo1 = ld.GetTestData(iRandom1.ToString());
-            foreach (var item in testInfo1)
+            IEnumerable<TestInfo> testInfo7 = ld.GetTestData(iRandom.ToString());
+            foreach (var item in testInfo7)
             {
-                if (item.RandomID == iRandom1.ToString())
+                if (item.RandomID == iRandom.ToString())
                 {
                     // TextID numbers the questions 1..n in display order. It is the DicUserAnswer
                     // key and the position shown in the title.
@@ -75,12 +75,12 @@ namespace 驾照一考通.Views
             if (list.Count < 100)
             {
                 int BuLine = 100 - list.Count;
-                iRandom1 = random1.Next(8, 10);
-                List<TestInfo> testInfo1_ = ld.GetTestData(iRandom1.ToString(), BuLine);
+                iRandom = random.Next(8, 10);
+                List<TestInfo> testInfo89 = ld.GetTestData(iRandom.ToString(), BuLine);
                 itext = list.Count + 1; //随机之前的题 已经存储在List 里了
-                foreach (var item in testInfo1_)
+                foreach (var item in testInfo89)
                 {
-                    if (item.RandomID == iRandom1.ToString())
+                    if (item.RandomID == iRandom.ToString())
                     {
                         item.TextID = itext.ToString();
                         list.Add(item);
