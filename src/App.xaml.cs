@@ -17,7 +17,7 @@ namespace 驾照一考通
         /// <summary>
         /// 记录模拟考试错误
         /// </summary>
-        public static List<TestInfo> RecodeError { get; set; }
+        public static List<TestInfo> RecordError { get; set; }
 
         /// <summary>
         /// 错题记录

@@ -110,15 +110,15 @@ namespace 驾照一考通
         /// <param name="e"></param>
         private void HTError_Tap(object sender, System.Windows.Input.GestureEventArgs e)
         {
-            App.RecodeError = new List<Models.TestInfo>();
+            App.RecordError = new List<Models.TestInfo>();
 
 
             LoadData ld = new LoadData();
-            // The list is read fresh from storage on every tap and left in App.RecodeError.
-            App.RecodeError = ld.LoadErrorTests();
+            // The list is read fresh from storage on every tap and left in App.RecordError.
+            App.RecordError = ld.LoadErrorTests();
             // With nothing saved, no navigation happens. The dialog's OK text is set to "考试" so
             // that txtBlockExitOk_Tap turns the tap into a jump to the mock exam.
-            if (App.RecodeError.Count == 0)
+            if (App.RecordError.Count == 0)
             {
                 txtBlockMessage.Text = "还没有记录错误哦，先模拟考试一下吧^_^";
                 txtBlockExitOk.Text = "考试";

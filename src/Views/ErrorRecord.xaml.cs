@@ -17,12 +17,12 @@ namespace 驾照一考通.Views
 
         private void PhoneApplicationPage_Loaded(object sender, RoutedEventArgs e)
         {
-            PivotTest.ItemsSource = App.RecodeError;
+            PivotTest.ItemsSource = App.RecordError;
             // The bank number comes from the first record. With no records it is left blank, so
             // index 0 is never read on an empty list.
-            PivotTest.Title = "错误记录\t\t共记错题：" + App.RecodeError.Count +
+            PivotTest.Title = "错误记录\t\t共记错题：" + App.RecordError.Count +
                 "\t\t题库题号：" +
-                (App.RecodeError.Count > 0 ? App.RecodeError[0].ID : "");
+                (App.RecordError.Count > 0 ? App.RecordError[0].ID : "");
 
 
         }
@@ -31,7 +31,7 @@ namespace 驾照一考通.Views
         {
             // Keeps the title in step with the wrong answer currently in view.
             string strTestID = ((驾照一考通.Models.TestInfo)PivotTest.SelectedItem).ID;
-            PivotTest.Title = "错误记录\t\t共记错题：" + App.RecodeError.Count +
+            PivotTest.Title = "错误记录\t\t共记错题：" + App.RecordError.Count +
                "\t\t题库题号：" +
                strTestID;
         }
