@@ -110,9 +110,6 @@ namespace 驾照一考通
         /// <param name="e"></param>
         private void HTError_Tap(object sender, System.Windows.Input.GestureEventArgs e)
         {
-            App.RecordError = new List<Models.TestInfo>();
-
-
             LoadData ld = new LoadData();
             // The list is read fresh from storage on every tap and left in App.RecordError.
             App.RecordError = ld.LoadErrorTests();
