@@ -8,7 +8,7 @@ namespace 驾照一考通.Tests
     public class JobTests
     {
         [Fact]
-        public void J1_MainMenuBackClosesDialogThenEndsAppThroughGameExit()
+        public void MainMenuBackClosesDialogThenEndsAppThroughGameExit()
         {
             Phone phone = new Phone();
             Assert.Equal("MainPage", phone.Page);
@@ -27,7 +27,7 @@ namespace 驾照一考通.Tests
         }
 
         [Fact]
-        public void J2_SequentialPracticeShowsTheChapter()
+        public void SequentialPracticeShowsTheChapter()
         {
             Phone phone = new Phone().Do("tap HTShunxu", "tap ListBoxItemThird");
             Assert.Equal("SubsequencePage", phone.Page);
@@ -43,7 +43,7 @@ namespace 驾照一考通.Tests
         }
 
         [Fact]
-        public void J3_RandomPracticeDrawsHundred()
+        public void RandomPracticeDrawsHundred()
         {
             Phone phone = new Phone().Do("tap HTSuiji");
             Assert.Equal("随机练习\t\t1/100", phone.Shown("PivotTest"));
@@ -52,7 +52,7 @@ namespace 驾照一考通.Tests
         }
 
         [Fact]
-        public void J4_PracticeQuestionGivesVerdictAnswerAndImage()
+        public void PracticeQuestionGivesVerdictAnswerAndImage()
         {
             Phone phone = new Phone().Do("tap HTSuiji");
             phone.AnswerRight();
@@ -72,7 +72,7 @@ namespace 驾照一考通.Tests
         }
 
         [Fact]
-        public void J5_MockExamCountsAnswersAtSubmit()
+        public void MockExamCountsAnswersAtSubmit()
         {
             Phone phone = new Phone().Do("tap HTTest");
             Assert.Equal(100, phone.Pivot.Items.Count);
@@ -94,7 +94,7 @@ namespace 驾照一考通.Tests
         }
 
         [Fact]
-        public void J5b_ResultShowsAndSavesThisExamsErrors()
+        public void ResultShowsAndSavesThisExamsErrors()
         {
             Phone phone = new Phone();
             LoadData data = new LoadData();
@@ -114,7 +114,7 @@ namespace 驾照一考通.Tests
         }
 
         [Fact]
-        public void J6_ErrorBookListsThenClears()
+        public void ErrorBookListsThenClears()
         {
             Phone phone = new Phone();
             LoadData data = new LoadData();
@@ -140,7 +140,7 @@ namespace 驾照一考通.Tests
         }
 
         [Fact]
-        public void J7_HelpAboutAndFeedback()
+        public void HelpAboutAndFeedback()
         {
             Phone phone = new Phone().Do("tap HTHelp");
             Assert.Equal("HelpPage", phone.Page);
